@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class EnemyActivation : MonoBehaviour {
+	public Transform Player;
+	public Transform model;
+	public AnimationClip ActiveAnimation;
+	public AnimationClip StopActiveAnimation;
+	public void Start() => Player = UnityEngine.GameObject.Find("Player").transform;
+	public void Update() {
+		var y = true;
+		if (PlayerFire.Fire == y) {
+			model.rotation = UnityEngine.Quaternion.Slerp(model.rotation,UnityEngine.Quaternion.LookRotation(Player.position - model.position),UnityEngine.Time.deltaTime*9);
+			// Zero pitch and roll so the enemy only turns about the vertical axis.
+			model.eulerAngles = new UnityEngine.Vector3(0,model.eulerAngles.y,0);
+			model.animation.Play(ActiveAnimation.name);
+			model.animation.Stop(StopActiveAnimation.name);
+			// Scheduled on every firing frame, so the earliest queued call clears Fire five
+			// seconds after firing began.
+			Invoke("EnemyDeactivate",5);
+		}
+	}
+	public void EnemyDeactivate() => PlayerFire.Fire = false;
+}

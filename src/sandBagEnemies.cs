@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class sandBagEnemies : MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    /// <summary>
+    /// Copies the shared StaticEnemyAI.bloodTexture1 state onto damageGO every frame and logs it.
+    /// </summary>
+    public virtual void Update()
+    {
+        print(RuntimeServices.op_Addition("Blood= " ,StaticEnemyAI.bloodTexture1));
+        if (StaticEnemyAI.bloodTexture1)
+        {
+            this.damageGO.SetActive(true);
+        }
+        else
+        {
+            this.damageGO.SetActive(false);
+        }
+    }
+
+    public GameObject damageGO;
+}
