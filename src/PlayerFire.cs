@@ -615,6 +615,9 @@ public class PlayerFire : MonoBehaviour
         if(level[levelActive].GetComponentsInChildren(typeof(CapsuleCollider)).Length == 0)
         { 
             CaretBox.gameObject.SetActive(true);
+            // Starts the mission cinematic; its end raises dilaog_show for the complete dialog.
+            if(dilaog_show == false)
+                misiion_Generator = true;
             print(""+PlayerPrefs.GetInt("Active_Levell"));
             if(dilaog_show == true)
             {
