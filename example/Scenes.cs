@@ -77,10 +77,6 @@ public static class Scenes
         fire.level = Enumerable.Range(0, 11).Select(i => Make("level" + i, Vector3.zero, null, i == 0)).ToArray();
         Fill(fire);
 
-        var bullet = Host.Prefab("bullet");
-        bullet.tag = "EnemyBullet";
-        bullet.layer = LayerMask.NameToLayer("Ignore Raycast");
-        Body<BoxCollider>(bullet, 0.2f);
 
         // The enemies, a Health pickup and a Metal crate stand in a line straight ahead.
         var rifle = Enemy("rifleEnemy", "StaticEnemyRifle", 15, fire.level[0], 180);
@@ -95,7 +91,7 @@ public static class Scenes
         ai.attackDist = 30;
         ai.enemyActivationDistance = 50;
         ai.damageGO = Make("rifleDamage", Vector3.zero, null, false);
-        ai.bullet = bullet.transform;
+        ai.bullet = Bullet("bullet");
         ai.bulletPosition = ai.flamePos = Make("rifleMuzzle", new Vector3(0, 1, 12.5f), rifle).transform;
         ai.flame = Host.Prefab("flame");
         ai.zombieAttack1 = new AudioClip { name = "enemyAttack1" };
@@ -125,7 +121,7 @@ public static class Scenes
         tank.AddComponent<BoxCollider>().radius = 2;
         tank.AddComponent<AudioSource>().clip = new AudioClip { name = "tankFire" };
         var turret = tank.AddComponent<MiniTankAI>();
-        turret.bullet = bullet.transform;
+        turret.bullet = Bullet("shell");
         turret.bulletPosition = Make("tankMuzzle", new Vector3(-27, 1, 9), tank).transform;
         turret.playerForDist = player.transform;
         turret.SPlayerRotation = rotation;
@@ -148,6 +144,16 @@ public static class Scenes
         Body<CapsuleCollider>(enemy, 2);
         enemy.AddComponent<AudioSource>();
         return enemy;
+    }
+
+    /// <summary>A bullet template, on Ignore Raycast so that it never stops the player's aim.</summary>
+    static Transform Bullet(string name)
+    {
+        var bullet = Host.Prefab(name);
+        bullet.tag = "EnemyBullet";
+        bullet.layer = LayerMask.NameToLayer("Ignore Raycast");
+        Body<BoxCollider>(bullet, 0.2f);
+        return bullet.transform;
     }
 
     static GameObject Make(string name, Vector3 position, GameObject parent = null, bool active = true)

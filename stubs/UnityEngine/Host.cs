@@ -103,7 +103,7 @@ namespace UnityEngine
             foreach (var b in Live<MonoBehaviour>())
                 if (b.started)
                     Send(b, "OnGUI");
-            foreach (var d in destroys.Where(d => d.due <= time + 1e-6).ToList())
+            foreach (var d in destroys.Where(d => d.due <= time + 1e-9).ToList())
             {
                 destroys.Remove(d);
                 Kill(d.obj);
@@ -114,7 +114,7 @@ namespace UnityEngine
                 pendingLevel = -1;
                 Load(level);
             }
-            time += Time.deltaTime;
+            time += 0.02;
             frame++;
             fingers.ForEach(f => f.frames--);
             fingers.RemoveAll(f => f.frames <= 0);
@@ -141,7 +141,7 @@ namespace UnityEngine
 
         static void RunTimers()
         {
-            var due = timers.Where(t => t.due <= time + 1e-6 && (t.routine == null || t.frame < frame)).OrderBy(t => t.due).ToList();
+            var due = timers.Where(t => t.due <= time + 1e-9 && (t.routine == null || t.frame < frame)).OrderBy(t => t.due).ToList();
             var run = new HashSet<Timer>(due);
             timers.RemoveAll(run.Contains);
             foreach (var t in due)
