@@ -59,7 +59,6 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionX = 2,
         FreezePositionY = 4,
         FreezePositionZ = 8,
@@ -67,8 +66,7 @@ namespace UnityEngine
         FreezeRotationY = 32,
         FreezeRotationZ = 64,
         FreezePosition = 14,
-        FreezeRotation = 112,
-        FreezeAll = 126
+        FreezeRotation = 112
     }
 
     public struct Ray
@@ -94,7 +92,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public struct LayerMask
@@ -169,9 +166,9 @@ namespace UnityEngine
                     if (touching.Contains((a, b)) || touching.Contains((b, a)))
                         continue;
                     foreach (var script in a.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Host.Send(script, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
+                        Host.Send(script, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
                     foreach (var script in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Host.Send(script, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+                        Host.Send(script, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
                 }
             touching = now;
         }
