@@ -127,5 +127,5 @@ namespace UnityEngine
         public Vector2 position;
     }
 
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
+    public enum KeyCode { Escape = 27, Space = 32 }
 }
