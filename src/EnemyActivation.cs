@@ -15,9 +15,10 @@ public class EnemyActivation : MonoBehaviour {
 			model.eulerAngles = new UnityEngine.Vector3(0,model.eulerAngles.y,0);
 			model.animation.Play(ActiveAnimation.name);
 			model.animation.Stop(StopActiveAnimation.name);
-			// Scheduled on every firing frame, so the earliest queued call clears Fire five
-			// seconds after firing began.
-			Invoke("EnemyDeactivate",5);
+			// Scheduled once while none is pending, so the call clears Fire five seconds after
+			// firing began.
+			if (!IsInvoking("EnemyDeactivate"))
+				Invoke("EnemyDeactivate",5);
 		}
 	}
 	public void EnemyDeactivate() => PlayerFire.Fire = false;

@@ -754,10 +754,8 @@ public class PlayerFire : MonoBehaviour
             
             if(score > bestScore)
             {
-                // The stored best is added to this run's score rather than replaced: stored 50 and
-                // score 60 give 110. After that first pass bestScore exceeds score, so later
-                // passes only rewrite the same value.
-                bestScore = score+PlayerPrefs.GetInt("bestScore");
+                // A higher score replaces the stored best; later passes only rewrite the same value.
+                bestScore = score;
                 PlayerPrefs.SetInt("bestScore", bestScore);
                 PlayerPrefs.Save();
             }
@@ -1298,7 +1296,7 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
             kill_Enemies ++;
             PlayAudioClip(enemyDie2, hit.point, 1.0f, 25.0f);
             hit.collider.gameObject.animation["Daying_on_belt"].layer = 4;
-                        hit.collider.animation["Daying_on_back"].speed = 0.4f;
+                        hit.collider.animation["Daying_on_belt"].speed = 0.4f;
                         hit.collider.gameObject.animation.Play("Daying_on_belt");
                         // Freezing the rigidbody keeps physics from moving the body while the
                         // death animation plays.

@@ -162,10 +162,14 @@ public class newsandbagenemy : MonoBehaviour
         {
             this.Invoke("BulletFire", 0);
         }
-        if (!this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("hit1"))
+        if (!this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("Daying_on_back") && !this.model.animation.IsPlaying("MG_Die_on_back") && !this.model.animation.IsPlaying("hit1"))
         {
             this.model.animation.Play(this.attackAnim.name);
-            this.Invoke("Spark", 2);
+            // Spark schedules itself every 25 s, so it is started only while no call is pending.
+            if (!this.IsInvoking("Spark"))
+            {
+                this.Invoke("Spark", 2);
+            }
             this.rigidbody.useGravity = true;
             // Layer 1 places the attack clip above clips on layer 0.
             this.model.animation[this.attackAnim.name].layer = 1;
@@ -177,8 +181,7 @@ public class newsandbagenemy : MonoBehaviour
             this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x, this.rigidbody.position.y, this.rigidbody.position.z) + direction * Time.deltaTime);
             this.model.animation.Play(this.runAnim.name);
             this.isZombieRun = false;
-            // isZombieHit allows only one pending ZombieHitPlayer, and that method clears the flag
-            // only in its zombieAttack2 branch.
+            // isZombieHit allows only one pending ZombieHitPlayer, and that method clears the flag.
             if (!this.isZombieHit)
             {
                 this.isZombieHit = true;
@@ -199,8 +202,8 @@ public class newsandbagenemy : MonoBehaviour
         else
         {
             this.audio.PlayOneShot(this.zombieAttack2, 2);
-            this.isZombieHit = false;
         }
+        this.isZombieHit = false;
     }
 
     public virtual void ZombieRun()

@@ -15,7 +15,7 @@ public class EnemyTests : Play
         Assert.Contains(Host.log, l => l.StartsWith("sound enemyAttack"));
         Assert.Equal(0, Spawned("bullet(Clone)", 2));
         Assert.True(Spawned("bullet(Clone)", 1) > 0);
-        Assert.True(Spawned("flame(Clone)", 25) > 0);
+        Assert.Equal(1, Spawned("flame(Clone)", 25));
     }
 
     [Fact]
@@ -37,6 +37,13 @@ public class EnemyTests : Play
         rifle.transform.position = new Vector3(0, 1, 20);
         Assert.True(Spawned("bullet(Clone)", 0.5f) > 0);
         Assert.True(rifle.animation.IsPlaying("attack"));
+
+        rifle.animation.AddClip(new AnimationClip { name = "MG_Die_on_back", length = 3 }, "MG_Die_on_back");
+        rifle.animation.Play("MG_Die_on_back");
+        Host.Wait(0.1f);
+        Assert.True(rifle.animation.IsPlaying("MG_Die_on_back"));
+        Assert.False(rifle.animation.IsPlaying("attack"));
+        Assert.False(Object("rifleDamage").activeSelf);
     }
 
     [Fact]
@@ -122,6 +129,9 @@ public class EnemyTests : Play
         Assert.True(gun.animation.IsPlaying("active"));
         Host.Wait(4.1f);
         Assert.False(PlayerFire.Fire);
+        Fire();
+        Host.Wait(1);
+        Assert.True(PlayerFire.Fire);
     }
 
     [Fact]

@@ -124,6 +124,7 @@ public class LevelTests : Play
         Fire();
         Assert.NotNull(Object("bloodEffect(Clone)"));
         Assert.True(rifle.animation.IsPlaying("Daying_on_belt"));
+        Assert.Equal(0.4f, rifle.animation["Daying_on_belt"].speed);
         Assert.Equal(10, Score);
         Assert.Equal(1, PlayerFire.kill_Enemies);
         Host.Wait(0.3f);
@@ -301,14 +302,14 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L8_TheBestScoreAddsTheStoredOneOnlyWhenBeaten()
+    public void L8_TheBestScoreIsReplacedOnlyWhenBeaten()
     {
         PlayerPrefs.SetInt("bestScore", 5);
         Scene(2);
         Fire();
         PlayerProperties.playerHealth = 0;
         Host.Wait(5.1f);
-        Assert.Equal(15, PlayerPrefs.GetInt("bestScore"));
+        Assert.Equal(10, PlayerPrefs.GetInt("bestScore"));
         PlayerPrefs.SetInt("bestScore", 50);
         Scene(2);
         Fire();

@@ -133,6 +133,8 @@ namespace UnityEngine
             timers.Add(new Timer { owner = owner, method = method, routine = routine, due = time + delay, repeat = repeat, frame = frame });
         }
 
+        internal static bool Invoking(MonoBehaviour owner, string method) { return timers.Any(t => t.owner == owner && t.method == method); }
+
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())

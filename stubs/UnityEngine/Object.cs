@@ -144,6 +144,8 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Schedule(this, methodName, null, time, repeatRate); }
 
+        public bool IsInvoking(string methodName) { return Host.Invoking(this, methodName); }
+
         /// <summary>Runs the routine to its first yield at once; the host resumes it later.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
