@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Main menu drawn with immediate-mode GUI: play and more-apps buttons, a sound toggle, a quit

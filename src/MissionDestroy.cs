@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MissionDestroy : MonoBehaviour
@@ -18,6 +17,6 @@ public class MissionDestroy : MonoBehaviour
     /// </summary>
     public virtual void OnCollisionEnter(Collision col)
     {
-        print(RuntimeServices.op_Addition("ok=" ,col.gameObject.tag));
+        print("ok=" + col.gameObject.tag);
     }
 }

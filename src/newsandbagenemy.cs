@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Enemy that stays frozen until the player is within enemyActivationDistance. It then turns toward

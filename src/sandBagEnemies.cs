@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class sandBagEnemies : MonoBehaviour
@@ -14,7 +13,7 @@ public class sandBagEnemies : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        print(RuntimeServices.op_Addition("Blood= " ,StaticEnemyAI.bloodTexture1));
+        print("Blood= " + StaticEnemyAI.bloodTexture1);
         if (StaticEnemyAI.bloodTexture1)
         {
             this.damageGO.SetActive(true);
