@@ -8,8 +8,7 @@ public class EnemyActivation : MonoBehaviour {
 	public AnimationClip StopActiveAnimation;
 	public void Start() => Player = UnityEngine.GameObject.Find("Player").transform;
 	public void Update() {
-		var y = true;
-		if (PlayerFire.Fire == y) {
+		if (PlayerFire.Fire) {
 			model.rotation = UnityEngine.Quaternion.Slerp(model.rotation,UnityEngine.Quaternion.LookRotation(Player.position - model.position),UnityEngine.Time.deltaTime*9);
 			// Zero pitch and roll so the enemy only turns about the vertical axis.
 			model.eulerAngles = new UnityEngine.Vector3(0,model.eulerAngles.y,0);

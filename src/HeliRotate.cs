@@ -14,7 +14,6 @@ public class HeliRotate : MonoBehaviour
 
     public virtual void Update()
     {
-        bool trueValue = true;
         // Turns 25 degrees per second about world down, so one full circle takes 14.4 s.
         this.transform.RotateAround(this.position, Vector3.down, 25 * Time.deltaTime);
         
@@ -23,7 +22,7 @@ public class HeliRotate : MonoBehaviour
         {
             this.audio.Stop();
         }
-        if (PlayerFire.isPause == trueValue || PlayerProperties.playerHealth <= 0)
+        if (PlayerFire.isPause || PlayerProperties.playerHealth <= 0)
         {
             this.audio.enabled = false;
         }

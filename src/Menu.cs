@@ -60,7 +60,6 @@ public class Menu : MonoBehaviour
 
     public virtual void Update()
     {
-        var trueValue = true;
         // The checks below read the same Escape press in the same frame. One press can therefore
         // toggle isQuit and also close the level grid or a briefing.
         if (Input.GetKeyDown(KeyCode.Escape) && !this.showHelp)
@@ -68,22 +67,22 @@ public class Menu : MonoBehaviour
             this.isQuit = !this.isQuit;
             this.showHelp = false;
         }
-        if (PlayerFire.level_menu == trueValue)
+        if (PlayerFire.level_menu)
         {
             this.ShowLevel = true;
         }
-        if (Input.GetKeyDown(KeyCode.Escape) && this.ShowLevel == trueValue)
+        if (Input.GetKeyDown(KeyCode.Escape) && this.ShowLevel)
         {
             PlayerFire.level_menu = false;
             this.ShowLevel = false;
             // Leaving the level grid flips isQuit a second time in this frame.
             this.isQuit = !this.isQuit;
         }
-        if (this.missionOn2 == trueValue && Input.GetKeyDown(KeyCode.Escape))
+        if (this.missionOn2 && Input.GetKeyDown(KeyCode.Escape))
         {
             this.missionOn2 = false;
         }
-        if (this.missionOn == trueValue && Input.GetKeyDown(KeyCode.Escape))
+        if (this.missionOn && Input.GetKeyDown(KeyCode.Escape))
         {
             this.missionOn = false;
         }
@@ -109,7 +108,6 @@ public class Menu : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        var trueValue = true;
         GUI.skin = this.mySkin;
         // The main screen is drawn only while the level grid is hidden. Background and logo use
         // fixed pixel rects of 1280x800 and 850x258.
@@ -157,7 +155,7 @@ public class Menu : MonoBehaviour
                         PlayerPrefs.Save();
                     }
                 }
-                if (this.showHelp == trueValue)
+                if (this.showHelp)
                 {
                     GUI.DrawTexture(new Rect(0, 0, this.SW, this.SH), this.screenShot);
                     if (GUI.Button(new Rect(this.SW * 0.00001f, this.SH * 0.001f, this.SH * 0.18f, this.SH * 0.18f), string.Empty, this.mySkin.customStyles[14]))
@@ -182,7 +180,7 @@ public class Menu : MonoBehaviour
         }
         // The grid needs both flags set. Its buttons are a fixed 133x61 px, and slots drawn with
         // style 10 do nothing.
-        if (this.ShowLevel == trueValue && PlayerFire.level_menu == trueValue)
+        if (this.ShowLevel && PlayerFire.level_menu)
         {
             if (GUI.Button(new Rect(this.SW * 0.05f, this.SH * 0.2f, 133, 61), string.Empty, this.mySkin.customStyles[9]))
             {
@@ -266,7 +264,7 @@ public class Menu : MonoBehaviour
             {
             }
         }
-        if (this.missionOn == trueValue)
+        if (this.missionOn)
         {
             // Panel is 0.7 SW wide and 0.6 SW * 611/893 tall, centred vertically; with SW 1920
             // that is 1344 x about 788.
@@ -294,7 +292,7 @@ public class Menu : MonoBehaviour
                 Application.LoadLevel(2);
             }
         }
-        if (this.missionOn2 == trueValue)
+        if (this.missionOn2)
         {
             GUI.DrawTexture(new Rect((this.SW - this.SW * 0.7f) / 2, (this.SH - this.SW * 0.6f * 611 / 893) / 2, this.SW * 0.7f, this.SW * 0.6f * 611 / 893), this.missionTexture2);
             if (GUI.Button(new Rect(this.SW * 0.8f, this.SH * 0.12f, Screen.height * 0.11f, Screen.height * 0.11f), string.Empty, this.mySkin.customStyles[14]))

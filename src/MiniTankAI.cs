@@ -27,8 +27,7 @@ public class MiniTankAI : MonoBehaviour
 	}
 	public	virtual void TextutreFalse ()
 	{
-		bool value = true;
-		if(PlayerFire.Tank_Texture == value)
+		if(PlayerFire.Tank_Texture)
 		PlayerFire.Tank_Texture = false;
 	}
 	
