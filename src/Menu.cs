@@ -192,7 +192,7 @@ public class Menu : MonoBehaviour
                 this.missionOn = true;
                 this.text1.gameObject.SetActive(true);
                 print("clicked");
-                Menu.abc = 1;
+                Menu.selectedLevel = 1;
             }
             // The key name "Active_Levell" must match exactly wherever it is stored.
             if (PlayerPrefs.GetInt("Active_Levell") == 1)
@@ -205,7 +205,7 @@ public class Menu : MonoBehaviour
                     }
                     PlayerFire.level_menu = false;
                     this.missionOn2 = true;
-                    Menu.abc = 2;
+                    Menu.selectedLevel = 2;
                 }
             }
             else
@@ -226,7 +226,7 @@ public class Menu : MonoBehaviour
                     }
                     PlayerFire.level_menu = false;
                     this.StartCoroutine(this.Load());
-                    Menu.abc = 3;
+                    Menu.selectedLevel = 3;
                     Application.LoadLevel(4);
                 }
             }
@@ -286,8 +286,8 @@ public class Menu : MonoBehaviour
                 {
                     this.audio.PlayOneShot(this.buttonClick, 2);
                 }
-                // abc records the chosen level, and as a static it survives the scene load.
-                Menu.abc = 1;
+                // As a static, selectedLevel survives the scene load.
+                Menu.selectedLevel = 1;
                 this.StartCoroutine(this.Load());
                 Application.LoadLevel(2);
             }
@@ -375,7 +375,7 @@ public class Menu : MonoBehaviour
     public static AndroidJavaObject jObject;
     public bool ShowLevel;
     [NonSerialized]
-    public static int abc;
+    public static int selectedLevel;
     public Texture screenShot;
     public bool showHelp;
     public Texture missionTexture;

@@ -609,9 +609,9 @@ public class PlayerFire : MonoBehaviour
         GUI.Label(new Rect(SH*0.001f, SH*0.114f, SH*0.8f, SH*0.8f),""+score.ToString(), guiSkin.customStyles[5]);
         
         
-        // Completion screens. Each block reacts to one Menu.abc value. On Next it writes its own
-        // PlayerPrefs key and moves Menu.abc one step on, which is the value the following block
-        // checks: 1→2→3→4→5.
+        // Completion screens. Each block reacts to one Menu.selectedLevel value. On Next it writes
+        // its own PlayerPrefs key and moves Menu.selectedLevel one step on, which is the value the
+        // following block checks: 1→2→3→4→5.
         if(level[levelActive].GetComponentsInChildren(typeof(CapsuleCollider)).Length == 0)
         { 
             CaretBox.gameObject.SetActive(true);
@@ -621,7 +621,7 @@ public class PlayerFire : MonoBehaviour
             print(""+PlayerPrefs.GetInt("Active_Levell"));
             if(dilaog_show == true)
             {
-            if(PlayerPrefs.GetInt("Active_Levell") < 1 || Menu.abc == 1 ) 
+            if(PlayerPrefs.GetInt("Active_Levell") < 1 || Menu.selectedLevel == 1 ) 
             {
                 LevelDisable = true;
                 
@@ -647,7 +647,7 @@ public class PlayerFire : MonoBehaviour
                        audio.PlayOneShot(buttonClick, 2);
                     
                     PlayerPrefs.SetInt("Active_Levell",1);
-                   Menu.abc = 2;
+                   Menu.selectedLevel = 2;
                    misiion_Generator = false;
                    StartCoroutine(Load());
                    LevelDisable = false;
@@ -656,7 +656,7 @@ public class PlayerFire : MonoBehaviour
             }
             }
             
-            if(PlayerPrefs.GetInt("Active_Levell") == 1 &&Menu.abc == 2)
+            if(PlayerPrefs.GetInt("Active_Levell") == 1 &&Menu.selectedLevel == 2)
             {
                 GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*611/893),NextLevel);
                         
@@ -675,14 +675,14 @@ public class PlayerFire : MonoBehaviour
                     if(PlayerPrefs.GetString("SoundOn") == "True")
                        audio.PlayOneShot(buttonClick, 2);
                     PlayerPrefs.SetInt("Active_Level2",2);
-                    Menu.abc = 3;
+                    Menu.selectedLevel = 3;
                     misiion_Generator = false;
                     StartCoroutine(Load());
                     LevelDisable = false;
                     Application.LoadLevel(Application.loadedLevel+1);
                 }
             }
-            if(PlayerPrefs.GetInt("Active_Level2") == 2 &&Menu.abc == 3)
+            if(PlayerPrefs.GetInt("Active_Level2") == 2 &&Menu.selectedLevel == 3)
             {
                 GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*611/893),NextLevel);
                         
@@ -700,14 +700,14 @@ public class PlayerFire : MonoBehaviour
                     if(PlayerPrefs.GetString("SoundOn") == "True")
                        audio.PlayOneShot(buttonClick, 2);
                     PlayerPrefs.SetInt("Active_Level3",3);
-                    Menu.abc = 4;
+                    Menu.selectedLevel = 4;
                     misiion_Generator = false;
                     StartCoroutine(Load());
                     LevelDisable = false;
                      Application.LoadLevel(Application.loadedLevel+1);
                 }
             }
-            if(PlayerPrefs.GetInt("Active_Level3") == 3 &&Menu.abc == 4)
+            if(PlayerPrefs.GetInt("Active_Level3") == 3 &&Menu.selectedLevel == 4)
             {
                 GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*611/893),NextLevel);
                         
@@ -725,7 +725,7 @@ public class PlayerFire : MonoBehaviour
                     if(PlayerPrefs.GetString("SoundOn") == "True")
                        audio.PlayOneShot(buttonClick, 2);
                     PlayerPrefs.SetInt("Active_Level4",4);
-                    Menu.abc = 5;
+                    Menu.selectedLevel = 5;
                     misiion_Generator = false;
                     StartCoroutine(Load());
                     LevelDisable = false;
@@ -896,7 +896,7 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
             JoystickGameObj.SetActive(true);
             touchPad.SetActive(true);
             
-            if(Menu.abc == 1)
+            if(Menu.selectedLevel == 1)
             {
                 if(GUI.Button(new Rect(SW*0.34f,110,SH*0.3f,SH*0.116f ),"", guiSkin.customStyles[7] ))
                 {
@@ -904,7 +904,7 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
                 }
             }
             
-            if(Menu.abc == 2)
+            if(Menu.selectedLevel == 2)
                 {
                  if(GUI.Button(new Rect(SW*0.32f,110,SH*0.3f,SH*0.116f ),"", guiSkin.customStyles[6] ))
                 {
@@ -1020,9 +1020,9 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
     {
         if(SelWeapon == WEAPON_GUN)
         {
-            if(Menu.abc == 1)
+            if(Menu.selectedLevel == 1)
                 SPlayerProperties.GunMachine.animation.Play("Fire"); 
-            else if(Menu.abc == 2)
+            else if(Menu.selectedLevel == 2)
             {
             SPlayerProperties.GunMachine.animation.Play("fire1");
             SPlayerProperties.GunMachine.animation["fire1"].speed = 6;
@@ -1142,9 +1142,9 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
         {
             if(PlayerPrefs.GetString("SoundOn") == "True")
                 AudioSource.PlayClipAtPoint(ReloadSound, transform.position);
-            if(Menu.abc == 1)
+            if(Menu.selectedLevel == 1)
                 SPlayerProperties.GunMachine.animation.Play("Reload"); 
-            else if(Menu.abc == 2)
+            else if(Menu.selectedLevel == 2)
                 SPlayerProperties.GunMachine.animation.Play("reload1");
              // Cast to whole seconds: a reload at t = 10.7 gives 14, so the block lasts 3.3 s
              // instead of 4.

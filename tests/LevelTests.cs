@@ -25,7 +25,7 @@ public class LevelTests : Play
         PlayerProperties.playerHealth = 0;
         PlayerFire.kill_Enemies = 3;
         PlayerPrefs.SetString("SoundOn", "False");
-        Menu.abc = 1;
+        Menu.selectedLevel = 1;
         Scene(2);
         Assert.Equal(0, PlayerFire.kill_Enemies);
         Assert.True(PlayerProperties.playerHealth > 990);
@@ -40,7 +40,7 @@ public class LevelTests : Play
     [Fact]
     public void L2_TheRifleFiresHitsAndReloadsWhenEmpty()
     {
-        Menu.abc = 1;
+        Menu.selectedLevel = 1;
         Scene(2);
         Fire();
         Assert.Equal(29, Player.playerGunBurst);
@@ -230,7 +230,7 @@ public class LevelTests : Play
     [Fact]
     public void L7_MissionOneCompletesAfterItsCinematic()
     {
-        Menu.abc = 1;
+        Menu.selectedLevel = 1;
         Scene(2);
         ClearWaves();
         Host.Wait(0);
@@ -243,14 +243,14 @@ public class LevelTests : Play
         Assert.True(Drawn("texture mission_complete"));
         Press("next");
         Assert.Equal(1, PlayerPrefs.GetInt("Active_Levell"));
-        Assert.Equal(2, Menu.abc);
+        Assert.Equal(2, Menu.selectedLevel);
         Assert.Equal(3, Application.loadedLevel);
     }
 
     [Fact]
     public void L7_RestartReloadsTheMission()
     {
-        Menu.abc = 1;
+        Menu.selectedLevel = 1;
         Scene(2);
         ClearWaves();
         Host.Wait(15.1f);
@@ -265,12 +265,12 @@ public class LevelTests : Play
         PlayerPrefs.SetInt("Active_Levell", 1);
         for (var mission = 2; mission <= 3; mission++)
         {
-            Menu.abc = mission;
+            Menu.selectedLevel = mission;
             Scene(mission + 1);
             ClearWaves();
             Host.Wait(0);
             Press("next");
-            Assert.Equal(mission + 1, Menu.abc);
+            Assert.Equal(mission + 1, Menu.selectedLevel);
             Assert.Equal(mission + 2, mission == 2 ? Application.loadedLevel : 5);
         }
         Assert.Equal(2, PlayerPrefs.GetInt("Active_Level2"));

@@ -55,7 +55,7 @@ public class MenuTests : Play
         Press("level1");
         Press("start");
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal(1, global::Menu.abc);
+        Assert.Equal(1, global::Menu.selectedLevel);
     }
 
     [Fact]
@@ -68,7 +68,7 @@ public class MenuTests : Play
         Press("locked");
         Press("locked", 1);
         Host.Wait(0);
-        Assert.Equal(0, global::Menu.abc);
+        Assert.Equal(0, global::Menu.selectedLevel);
         Assert.False(Drawn("texture missionTexture2"));
         Assert.Equal(1, Application.loadedLevel);
 
@@ -79,14 +79,14 @@ public class MenuTests : Play
         Assert.True(Drawn("texture missionTexture2"));
         Press("start");
         Assert.Equal(3, Application.loadedLevel);
-        Assert.Equal(2, global::Menu.abc);
+        Assert.Equal(2, global::Menu.selectedLevel);
 
         PlayerPrefs.SetInt("Active_Level2", 2);
         PlayerFire.level_menu = true;
         Scene(1);
         Press("level3");
         Assert.Equal(4, Application.loadedLevel);
-        Assert.Equal(3, global::Menu.abc);
+        Assert.Equal(3, global::Menu.selectedLevel);
     }
 
     [Fact]

@@ -18,7 +18,7 @@ public abstract class Play
         PlayerPrefs.DeleteAll();
         PlayerFire.isPause = PlayerFire.level_menu = PlayerFire.Fire = PlayerFire.Tank_Texture = false;
         SniperEnemyAI.enemiesStop = StaticEnemyAI.bloodTexture1 = false;
-        Menu.abc = 0;
+        Menu.selectedLevel = 0;
         AudioListener.volume = 1;
         Host.quit = false;
         Host.time = 0;
