@@ -477,10 +477,9 @@ public class PlayerFire : MonoBehaviour
             isbreathe = true;
         if(SPlayerProperties.GunMachine.animation.isPlaying == false && SelWeapon == WEAPON_GUN)
         {
-            float temp = character.transform.position.y;
-            Vector3 temp2 = character.transform.position;
-            temp2.y = temp;
-            character.transform.position = temp2;
+            Vector3 position = character.transform.position;
+            position.y = character.transform.position.y;
+            character.transform.position = position;
         }
         // While paused, wave progression below is frozen; the checks above still run.
         if(isPause)
@@ -606,7 +605,7 @@ public class PlayerFire : MonoBehaviour
             DrawGamePlayGUI();
             }
        
-        GUI.Label(new Rect(SH*0.001f, SH*0.114f, SH*0.8f, SH*0.8f),""+score.ToString(), guiSkin.customStyles[5]);
+        GUI.Label(new Rect(SH*0.001f, SH*0.114f, SH*0.8f, SH*0.8f),score.ToString(), guiSkin.customStyles[5]);
         
         
         // Completion screens. Each block reacts to one Menu.selectedLevel value. On Next it writes
@@ -927,13 +926,11 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
                         // Puts the player on Ignore Raycast before the shot, so the crosshair ray
                         // in checkHit does not stop on the player's own collider. Only the pistol
                         // branch of CameraJerk moves it back to Default.
-                        gameObject.layer = 1;
                         gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
                         StartCoroutine(CameraJerk());
                     }
                     if(SelWeapon == WEAPON_GUN && Time.time > (timeReload) &&  countReload >=0 && playerGunBurst > 0 && SPlayerProperties.GunMachine.animation.isPlaying == false)
                     {
-                        gameObject.layer = 1;
                         gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
                         StartCoroutine(CameraJerk());
                     }
@@ -1033,10 +1030,9 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
             {
                 playerGunBurst--;
                 checkHit();
-                 float temp1 = transform.position.y+0.05f;
-                    Vector3 temp2 = character.transform.position;
-                    temp2.y = temp1;
-                    character.transform.position = temp2;
+                    Vector3 position = character.transform.position;
+                    position.y = transform.position.y+0.05f;
+                    character.transform.position = position;
             }
             // Reloads automatically once the magazine is empty and spare rounds remain.
             if(Time.time > timeReload  &&  playerGunBurst <=0 && countReload > 0)
@@ -1051,15 +1047,13 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
                 SPlayerProperties.GunTT.animation["fire1"].speed = 6;
                 AudioSource.PlayClipAtPoint(TTFireSound, transform.position);
                 checkHit();
-                 float temp = transform.position.y;
-                    Vector3 temp3 = character.transform.position;
-                    temp3.y = temp;
-                    character.transform.position = temp3;
+                    Vector3 position = character.transform.position;
+                    position.y = transform.position.y;
+                    character.transform.position = position;
                 DplayerGunBurst--;
                 if(DplayerGunBurst <= 0 && countReload2 > 0)
                     ReloadWeapon();
             }
-            gameObject.layer = 2;
             gameObject.layer = LayerMask.NameToLayer("Default");
         }
         // Every rocket empties rlGunBurst (1), so each shot reloads and hides the launcher rocket
@@ -1073,11 +1067,9 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
             // The force is converted from the player's local space: mostly forward (5000), with a
             // small sideways and upward component.
             prefebRL.rigidbody.AddForce(transform.TransformDirection(new Vector3 (-75, 75, 5000)));
-                 float temp7;
-                    temp7 = transform.position.y+0.035f;
-                    Vector3 temp8 = character.transform.position;
-                    temp8.y = temp7;
-                    character.transform.position = temp8;
+                    Vector3 position = character.transform.position;
+                    position.y = transform.position.y+0.035f;
+                    character.transform.position = position;
             if(rlGunBurst > 0)
             {
                 checkHit();
