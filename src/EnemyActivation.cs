@@ -6,12 +6,12 @@ public class EnemyActivation : MonoBehaviour {
 	public Transform model;
 	public AnimationClip ActiveAnimation;
 	public AnimationClip StopActiveAnimation;
-	public void Start() => Player = UnityEngine.GameObject.Find("Player").transform;
+	public void Start() => Player = GameObject.Find("Player").transform;
 	public void Update() {
 		if (PlayerFire.Fire) {
-			model.rotation = UnityEngine.Quaternion.Slerp(model.rotation,UnityEngine.Quaternion.LookRotation(Player.position - model.position),UnityEngine.Time.deltaTime*9);
+			model.rotation = Quaternion.Slerp(model.rotation,Quaternion.LookRotation(Player.position - model.position),Time.deltaTime*9);
 			// Zero pitch and roll so the enemy only turns about the vertical axis.
-			model.eulerAngles = new UnityEngine.Vector3(0,model.eulerAngles.y,0);
+			model.eulerAngles = new Vector3(0,model.eulerAngles.y,0);
 			model.animation.Play(ActiveAnimation.name);
 			model.animation.Stop(StopActiveAnimation.name);
 			// Scheduled once while none is pending, so the call clears Fire five seconds after

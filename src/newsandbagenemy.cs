@@ -59,7 +59,7 @@ public class newsandbagenemy : MonoBehaviour
         }
         else
         {
-            if (this.model.transform.animation.IsPlaying("hit1") || this.model.transform.animation.IsPlaying("fallBack") || this.model.transform.animation.IsPlaying("fallToFace"))
+            if (this.model.animation.IsPlaying("hit1") || this.model.animation.IsPlaying("fallBack") || this.model.animation.IsPlaying("fallToFace"))
             {
                 if (PlayerFire.isPause)
                 {
@@ -177,7 +177,7 @@ public class newsandbagenemy : MonoBehaviour
             // Forward step in model space of localSpeed units per second, which is 0 here because
             // Update zeroed it first.
             var direction = this.model.TransformDirection(0, 0, this.localSpeed);
-            this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x, this.rigidbody.position.y, this.rigidbody.position.z) + direction * Time.deltaTime);
+            this.rigidbody.MovePosition(this.rigidbody.position + direction * Time.deltaTime);
             this.model.animation.Play(this.runAnim.name);
             this.isZombieRun = false;
             // isZombieHit allows only one pending ZombieHitPlayer, and that method clears the flag.
