@@ -155,9 +155,9 @@ public class newsandbagenemy : MonoBehaviour
     /// </summary>
     public virtual void Attack()
     {
-        // stopMiniTankFireing holds whole seconds and is set by BulletFire at the end of each
+        // stopFiringUntil holds whole seconds and is set by BulletFire at the end of each
         // burst.
-        if (Time.time > this.stopMiniTankFireing)
+        if (Time.time > this.stopFiringUntil)
         {
             this.Invoke("BulletFire", 0);
         }
@@ -267,7 +267,7 @@ public class newsandbagenemy : MonoBehaviour
                 this.countBullets = 0;
                 // The cast truncates, so at Time.time 12.7 the result is 15 and the actual pause
                 // lasts between 2 and 3 s.
-                this.stopMiniTankFireing = (int) (3 + Time.time);
+                this.stopFiringUntil = (int) (3 + Time.time);
                 this.isMachineFire = false;
             }
         }
@@ -293,7 +293,7 @@ public class newsandbagenemy : MonoBehaviour
     float nextFire;
     float fireRate;
     float bulletSpeed;
-    int stopMiniTankFireing;
+    int stopFiringUntil;
     int countBullets;
     bool isMachineFire;
     public PlayerRotation SPlayerRotation;
