@@ -1284,7 +1284,6 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
             hit.collider.enabled = false;
             audio.PlayOneShot(enemyDie1, 5);
             score += 10;
-            int temp = Random.Range(0,2);
             kill_Enemies ++;
             PlayAudioClip(enemyDie2, hit.point, 1.0f, 25.0f);
             hit.collider.gameObject.animation["Daying_on_belt"].layer = 4;
@@ -1309,7 +1308,6 @@ GUI.DrawTexture(new Rect((SW-SW*0.7f)/2,(SH-SW*0.6f*611/893)/2, SW*0.7f,SW*0.6f*
             hit.collider.enabled = false;
             audio.PlayOneShot(enemyDie1, 5);
             score += 10;
-            int temp = Random.Range(0,2);
             kill_Enemies ++;
             PlayAudioClip(enemyDie2, hit.point, 1.0f, 25.0f);
             hit.collider.gameObject.animation["Daying_squat"].layer = 4;
